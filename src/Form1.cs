@@ -36,18 +36,18 @@ namespace CubeBrowserConfiguration
 			try {
 				WebClient wc = new WebClient();
 				string downloadString = wc.DownloadString("http://config.example/cubebrowserapi/serverlist");
-				// The list is cleared only after the download succeeds. A failure later, such as
-				// an entry without ';', is swallowed, and whatever entries were added before it
-				// stay.
-				ConfigurationBrowser.HttpServerList.Clear();
+				// The whole answer is parsed before the list is replaced, so a failure, such as an
+				// entry without ';', leaves the stored list as it was.
+				var servers = new List<ConfigurationBrowser.HttpServerDefinition>();
 				// Entries are split on ',' and each is "name;url". Inside the url "%c%" stands for
 				// ',' and "%sc%" for ';', so "A;x%c%y" gives name "A" and url "x,y".
 				foreach (string serverDef in downloadString.Split(',')) {
 					string[] serverSplit = serverDef.Split(';');
 					string serverName = serverSplit[0];
 					string serverUrl = serverSplit[1].Replace("%c%", ",").Replace("%sc%", ";");
-					ConfigurationBrowser.HttpServerList.Add(new ConfigurationBrowser.HttpServerDefinition(serverName, serverUrl));
+					servers.Add(new ConfigurationBrowser.HttpServerDefinition(serverName, serverUrl));
 				}
+				ConfigurationBrowser.HttpServerList = servers;
 			} catch {
 				/* in case server is inaccessible, we will not update the list */
 			}
