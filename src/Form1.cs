@@ -23,6 +23,7 @@ namespace CubeBrowserConfiguration
 		private void timer_Tick(object sender, EventArgs e)
 		{
 			lblRestartMessage.Visible = false;
+			timer.Stop();
 		}
 		
 		System.Windows.Forms.Timer timer = null;
