@@ -8,7 +8,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using CubeBrowserConfig;
-using CubeBrowserConfiguration;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
