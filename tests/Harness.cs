@@ -19,6 +19,7 @@ namespace CubeBrowserConfiguration.Tests
 	/// </summary>
 	static class Harness
 	{
+		const string OneServer = "Main;http://main.example/";
 		static string answer;
 		static readonly TcpListener proxy = new TcpListener(IPAddress.Loopback, 0);
 		// Held until the form has drawn the stored list, so that the fetch's redraw can be told apart.
@@ -54,7 +55,7 @@ namespace CubeBrowserConfiguration.Tests
 		}
 		
 		/// <summary>Stores a known state (servers a, b, c), then opens the window on it.</summary>
-		public static Form1 Open(bool legacy = true, string httpServer = "auto", string answer = "Main;http://main.example/",
+		public static Form1 Open(bool legacy = true, string httpServer = "auto", string answer = OneServer,
 		                         params ConfigurationBrowser.HttpServerDefinition[] stored)
 		{
 			ConfigurationBrowser.HttpProtocol = !legacy;
@@ -76,7 +77,7 @@ namespace CubeBrowserConfiguration.Tests
 		/// window earlier makes that thread throw. Either the stored list or the answer must
 		/// hold a server, so that the redraw makes new radio buttons.
 		/// </summary>
-		public static Form1 Show(string answer = "Main;http://main.example/")
+		public static Form1 Show(string answer = OneServer)
 		{
 			Harness.answer = answer;
 			var form = new Form1();
