@@ -36,7 +36,7 @@ namespace CubeBrowserConfiguration
 		private void refreshHttpServerList() {
 			try {
 				WebClient wc = new WebClient();
-				string downloadString = wc.DownloadString("http://config.example/cubebrowserapi/serverlist");
+				string downloadString = wc.DownloadString("https://config.example/cubebrowserapi/serverlist");
 				// The whole answer is parsed before the list is replaced, so a failure, such as an
 				// entry without ';', leaves the stored list as it was.
 				var servers = new List<ConfigurationBrowser.HttpServerDefinition>();

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -15,7 +18,8 @@ namespace CubeBrowserConfiguration.Tests
 {
 	/// <summary>
 	/// Opens the real Form1 as the program does. The server-list fetch goes to a proxy of the
-	/// test's own on 127.0.0.1, which answers with the answer that the test gives.
+	/// test's own on 127.0.0.1, which answers with the answer that the test gives, over TLS
+	/// only, with a certificate that only this process trusts.
 	/// </summary>
 	static class Harness
 	{
@@ -24,30 +28,72 @@ namespace CubeBrowserConfiguration.Tests
 		static readonly TcpListener proxy = new TcpListener(IPAddress.Loopback, 0);
 		// Held until the form has drawn the stored list, so that the fetch's redraw can be told apart.
 		static readonly AutoResetEvent release = new AutoResetEvent(false);
+		static readonly X509Certificate2 certificate = MakeCertificate();
 		
 		static Harness()
 		{
+			ServicePointManager.ServerCertificateValidationCallback =
+				(sender, cert, chain, errors) => cert.GetCertHashString() == certificate.GetCertHashString();
 			proxy.Start();
 			WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)proxy.LocalEndpoint).Port);
 			new Thread(Serve) { IsBackground = true }.Start();
+		}
+		
+		/// <summary>A new self-signed certificate for config.example, made by openssl.</summary>
+		static X509Certificate2 MakeCertificate()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(dir);
+			Openssl(dir, "req -x509 -newkey rsa:2048 -nodes -subj /CN=config.example -days 1 -keyout key.pem -out cert.pem");
+			Openssl(dir, "pkcs12 -export -in cert.pem -inkey key.pem -passout pass: -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -out cert.pfx");
+			var cert = new X509Certificate2(Path.Combine(dir, "cert.pfx"), "");
+			Directory.Delete(dir, true);
+			return cert;
+		}
+		
+		static void Openssl(string dir, string arguments)
+		{
+			var start = new ProcessStartInfo("openssl", arguments) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardError = true };
+			using (Process openssl = Process.Start(start)) {
+				openssl.StandardError.ReadToEnd();
+				openssl.WaitForExit();
+			}
 		}
 		
 		static void Serve()
 		{
 			while (true) {
 				using (TcpClient client = proxy.AcceptTcpClient()) {
-					NetworkStream stream = client.GetStream();
-					var request = new StringBuilder();
-					while (!request.ToString().EndsWith("\r\n\r\n")) {
-						request.Append((char)stream.ReadByte());
-					}
+					Stream stream = client.GetStream();
+					string request = ReadHead(stream);
 					release.WaitOne();
-					byte[] body = Encoding.UTF8.GetBytes(answer);
-					byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
-					stream.Write(head, 0, head.Length);
-					stream.Write(body, 0, body.Length);
+					// Only a tunnel to config.example's TLS port is answered; a plain http request is refused.
+					if (!request.StartsWith("CONNECT config.example:443 ")) {
+						Write(stream, "HTTP/1.1 403 Forbidden\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
+						continue;
+					}
+					Write(stream, "HTTP/1.1 200 Connection established\r\n\r\n");
+					var tls = new SslStream(stream);
+					tls.AuthenticateAsServer(certificate);
+					ReadHead(tls);
+					Write(tls, "HTTP/1.1 200 OK\r\nContent-Length: " + Encoding.UTF8.GetByteCount(answer) + "\r\nConnection: close\r\n\r\n" + answer);
 				}
 			}
+		}
+		
+		static string ReadHead(Stream stream)
+		{
+			var head = new StringBuilder();
+			while (!head.ToString().EndsWith("\r\n\r\n")) {
+				head.Append((char)stream.ReadByte());
+			}
+			return head.ToString();
+		}
+		
+		static void Write(Stream stream, string text)
+		{
+			byte[] bytes = Encoding.UTF8.GetBytes(text);
+			stream.Write(bytes, 0, bytes.Length);
 		}
 		
 		public static string SettingsPath {
