@@ -63,7 +63,11 @@ namespace CubeBrowserConfiguration
 		/// </summary>
 		private void refreshHttpServerListUI() {
 			if (this.InvokeRequired) {
-				this.Invoke(new EmptyVoidDelegate(refreshHttpServerListUI));
+				try {
+					this.Invoke(new EmptyVoidDelegate(refreshHttpServerListUI));
+				} catch (InvalidOperationException) when (!this.IsHandleCreated) {
+					/* the window was closed before the fetch ended, so there is nothing to draw */
+				}
 				return;
 			}
 			

@@ -28,6 +28,7 @@ namespace CubeBrowserConfiguration.Tests
 		static readonly TcpListener proxy = new TcpListener(IPAddress.Loopback, 0);
 		// Held until the form has drawn the stored list, so that the fetch's redraw can be told apart.
 		static readonly AutoResetEvent release = new AutoResetEvent(false);
+		static readonly ManualResetEvent served = new ManualResetEvent(false);
 		static readonly X509Certificate2 certificate = MakeCertificate();
 		
 		static Harness()
@@ -77,6 +78,7 @@ namespace CubeBrowserConfiguration.Tests
 					tls.AuthenticateAsServer(certificate);
 					ReadHead(tls);
 					Write(tls, "HTTP/1.1 200 OK\r\nContent-Length: " + Encoding.UTF8.GetByteCount(answer) + "\r\nConnection: close\r\n\r\n" + answer);
+					served.Set();
 				}
 			}
 		}
@@ -119,9 +121,9 @@ namespace CubeBrowserConfiguration.Tests
 		}
 		
 		/// <summary>
-		/// Shows a new window, and returns once the fetch thread's redraw has run: closing the
-		/// window earlier makes that thread throw. Either the stored list or the answer must
-		/// hold a server, so that the redraw makes new radio buttons.
+		/// Shows a new window, and returns once the fetch thread's redraw has run. Either the
+		/// stored list or the answer must hold a server, so that the redraw makes new radio
+		/// buttons.
 		/// </summary>
 		public static Form1 Show(string answer = OneServer)
 		{
@@ -139,6 +141,22 @@ namespace CubeBrowserConfiguration.Tests
 				Thread.Sleep(10);
 			}
 			return form;
+		}
+		
+		/// <summary>
+		/// Shows a new window and closes it before the fetch is answered, then answers it and
+		/// gives the fetch thread time to reach the closed window.
+		/// </summary>
+		public static void CloseBeforeTheAnswer()
+		{
+			answer = OneServer;
+			var form = new Form1();
+			form.Show();
+			form.Close();
+			served.Reset();
+			release.Set();
+			served.WaitOne();
+			Thread.Sleep(1000);
 		}
 		
 		public static T Get<T>(this Form form, string name) where T : Control

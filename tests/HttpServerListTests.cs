@@ -34,6 +34,16 @@ namespace CubeBrowserConfiguration.Tests
 		}
 		
 		[Fact]
+		public void ClosingBeforeTheListArrivesKeepsTheProgramRunning()
+		{
+			// An exception on the fetch thread would end this whole process.
+			Harness.CloseBeforeTheAnswer();
+			using (Form1 form = Harness.Open(legacy: false)) {
+				Assert.Equal(new[] { "Main" }, form.Servers().Select(r => r.Text));
+			}
+		}
+		
+		[Fact]
 		public void BrokenAnswerKeepsTheStoredList()
 		{
 			var old = new ConfigurationBrowser.HttpServerDefinition("Old", "http://old.example/");
