@@ -82,14 +82,14 @@ namespace CubeBrowserConfiguration
 			}
 			
 			int serverNumber = 1;
-			bool hasAny = false;
+			bool anyChecked = false;
 			foreach (ConfigurationBrowser.HttpServerDefinition server in ConfigurationBrowser.HttpServerList) {
 				RadioButton rdBtn = new RadioButton();
 				rdBtn.Text = server.Name;
 				httpPanel.Controls.Add(rdBtn);
 				if (server.Url == ConfigurationBrowser.HttpServer) {
 					rdBtn.Checked = true;
-					hasAny = true;
+					anyChecked = true;
 				}
 				
 				// Rows sit 22 px apart below serverAuto, so row n is at serverAuto.Top + n*22.
@@ -114,7 +114,7 @@ namespace CubeBrowserConfiguration
 			updateSize();
 			
 			// When no fetched Url matches the stored HttpServer, the auto choice is selected.
-			if (!hasAny) {
+			if (!anyChecked) {
 				serverAuto.Checked = true;
 			}
 			
